@@ -21,18 +21,16 @@ public class CameraManager : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.name == "Player")
+        if (other.gameObject.name == "Player_2D")
         {
-           // Translate takes an offset, so the camera moves by its own local position plus 100 on
-           // y, not to that position.
-           mainCam.transform.Translate(new Vector3(mainCam.transform.localPosition.x, mainCam.transform.localPosition.y+100, mainCam.transform.localPosition.z));
+           mainCam.transform.localPosition = new Vector3(mainCam.transform.localPosition.x, mainCam.transform.localPosition.y+100, mainCam.transform.localPosition.z);
 
         }
     }
 
     void OnTriggerExit(Collider other)
     {
-        if (other.gameObject.name == "Player")
+        if (other.gameObject.name == "Player_2D")
         {
             // After the first exit the collider is solid, so the player cannot pass back through.
             easyCP.isTrigger = false;

@@ -132,10 +132,7 @@ public class EnemyManager_old : MonoBehaviour
     }
 
 
-    /// <summary>
-    /// Unity only calls OnTriggerExit, so this method is never called by the engine.
-    /// </summary>
-    void OnTriggerLeave(Collider other)
+    void OnTriggerExit(Collider other)
     {
         if (other.name == "chaseZone")
         {
