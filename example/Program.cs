@@ -21,9 +21,11 @@ public static class Host
     // Scene 0 is the level; any name is the ending scene. All but the kept objects go first.
     public static void Load(object scene)
     {
-        GameObject.live.RemoveAll(go => !go.keptOnLoad);
-        foreach (var go in shown.Keys.Except(GameObject.live).ToList())
+        foreach (var go in GameObject.live.Where(go => !go.keptOnLoad).ToList())
+        {
+            GameObject.live.Remove(go);
             shown.Remove(go);
+        }
         int kept = GameObject.live.Count;
         if (scene is 0)
             Level();

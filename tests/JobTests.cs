@@ -8,7 +8,7 @@ public class JobTests
 {
     static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-    static Vector3 At(string name) => GameObject.Find(name).transform.position;
+    static Vector3 Position(string name) => GameObject.Find(name).transform.position;
 
     static void Frames(params string[] lines)
     {
@@ -39,7 +39,7 @@ public class JobTests
     {
         Host.Load(0);
         Frames("Vertical=1 wait=1");
-        Assert.Equal(new Vector3(0, 12, 0), At("Player_2D"));
+        Assert.Equal(new Vector3(0, 12, 0), Position("Player_2D"));
         foreach (var (line, dogDir) in new[] { ("", 5), ("Horizontal=-1", 1), ("Horizontal=1", 3), ("Vertical=-1", 2), ("Horizontal=1 Vertical=1", 2), ("Vertical=1", 0) })
         {
             Frames(line);
@@ -85,11 +85,11 @@ public class JobTests
     {
         Host.Load(0);
         Frames("Player_2D>Checkpoint1");
-        Assert.Equal(new Vector3(0, 100, -10), At("Main Camera"));
+        Assert.Equal(new Vector3(0, 100, -10), Position("Main Camera"));
         Assert.True(Get<Collider>("Checkpoint1").isTrigger);
         Frames("Player_2D<Checkpoint1", "Player_2D>Checkpoint2");
         Assert.False(Get<Collider>("Checkpoint1").isTrigger);
-        Assert.Equal(new Vector3(0, 200, -10), At("Main Camera"));
+        Assert.Equal(new Vector3(0, 200, -10), Position("Main Camera"));
     }
 
     [Fact]
@@ -100,7 +100,7 @@ public class JobTests
         foreach (var point in new[] { "Point2", "Point3", "Point1" })
         {
             Frames("wait=3", "");
-            Assert.Equal(At(point), agent.destination);
+            Assert.Equal(Position(point), agent.destination);
             Assert.Equal(15f, agent.speed);
         }
         AssertZones("Enemy-Patrol");
@@ -113,12 +113,12 @@ public class JobTests
         var agent = Get<NavMeshAgent>("Enemy-Listener");
         var post = agent.destination;
         Frames("Horizontal=1 wait=1", "Space");
-        Assert.Equal(At("Player_2D"), agent.destination);
+        Assert.Equal(Position("Player_2D"), agent.destination);
         Assert.Equal(20f, agent.speed);
         // the first bark made the delay 4 s, the second 8 s
         Frames("wait=3", "Space", "wait=5", "");
         Assert.Equal(30f, agent.speed);
-        Assert.Equal(At("Player_2D"), agent.destination);
+        Assert.Equal(Position("Player_2D"), agent.destination);
         Frames("wait=4", "");
         Assert.Equal(post, agent.destination);
         AssertZones("Enemy-Listener");
@@ -136,11 +136,11 @@ public class JobTests
     {
         Host.Load(0);
         var agent = Get<NavMeshAgent>("Enemy-Follower");
-        var start = At("Enemy-Follower");
+        var start = Position("Enemy-Follower");
         Frames("Bush>ChaseZone", "");
         Assert.Equal(start, agent.destination);
         Frames("Bush<ChaseZone", "Player_2D>ChaseZone", "");
-        Assert.Equal(At("Player_2D"), agent.destination);
+        Assert.Equal(Position("Player_2D"), agent.destination);
         Frames("Player_2D<ChaseZone");
         Assert.Equal(start, agent.destination);
     }
@@ -151,9 +151,9 @@ public class JobTests
         Host.Load(0);
         var guard = Get<EnemyManager_old>("Enemy-Old");
         var agent = Get<NavMeshAgent>("Enemy-Old");
-        Assert.Equal(At("Point1"), agent.destination);
+        Assert.Equal(Position("Point1"), agent.destination);
         Frames("Horizontal=1", "Space");
-        Assert.Equal(At("Player_2D"), agent.destination);
+        Assert.Equal(Position("Player_2D"), agent.destination);
         Assert.Equal(13.5f, agent.speed);
         Assert.True(guard.alert);
         Frames("wait=2.5");
@@ -163,7 +163,7 @@ public class JobTests
         Frames("presenceZone<Enemy-Old");
         Assert.False(guard.alert);
         Frames("killZone>Enemy-Old");
-        Assert.Equal(At("StartPoint"), At("Player_2D"));
+        Assert.Equal(Position("StartPoint"), Position("Player_2D"));
     }
 
     [Fact]
