@@ -134,7 +134,7 @@ public static class Host
     static string Describe(GameObject go) => string.Join(" ", go.GetComponents<Component>().Select(part => part switch
     {
         Transform t => t.position.ToString(),
-        Renderer r => (r.enabled ? "shown " : "hidden ") + r.material?.name,
+        Renderer r => ((r.enabled ? "shown " : "hidden ") + r.material?.name).Trim(),
         Light l => (l.enabled ? "light on " : "light off ") + l.intensity.ToString(CultureInfo.InvariantCulture),
         AudioSource a => a.isPlaying ? "sound playing" : "silent",
         Animator a => string.Join(" ", a.values.Select(v => $"{v.Key}={v.Value}")),
@@ -143,7 +143,7 @@ public static class Host
         Collider c => c.isTrigger ? "" : "solid",
         ItemManager => $"count={ItemManager.count}",
         _ => ""
-    }).Where(s => s != "").Select(s => s.Trim()));
+    }).Where(s => s != ""));
 
     // Places an object with a trigger collider, as most of the scenes' objects have.
     static GameObject At(string name, float x, float y, float z = 0)
