@@ -17,8 +17,7 @@ public class EnemListener : MonoBehaviour {
     private float delay = 2.0f;
     private bool alert;
     /// <summary>
-    /// Added to the agent speed on every bark and never taken off here, so speed keeps rising after
-    /// each bark.
+    /// Added to the agent speed on every bark and taken off when the guard calms down.
     /// </summary>
     private float speedInc = 10.0f;
 
@@ -61,6 +60,7 @@ public class EnemListener : MonoBehaviour {
                 timer = 0;
                 // The delay goes back to 2 seconds only once the guard calms down.
                 delay = 2.0f;
+                agent.speed = initSpeed;
                 alert = false;
             }
         }

@@ -39,9 +39,8 @@ public class EnemPatrol : MonoBehaviour {
 
     void Update()
     {
-        // Also true before a path is computed, so a point can be skipped; the speed set at 175
-        // also cancels any extra speed added elsewhere.
-        if(agent.remainingDistance <0.5f)
+        // Waits for the path to be worked out, so that no point is skipped.
+        if(!agent.pathPending && agent.remainingDistance <0.5f)
         {
             GotoNextPoint();
             // Resets the speed at each waypoint, undoing any increase added to the agent.

@@ -77,7 +77,7 @@ public class EnemyManager_old : MonoBehaviour
     {
         if (!alert)
         {
-            if (agent.remainingDistance < 0.5f)
+            if (!agent.pathPending && agent.remainingDistance < 0.5f)
             {
                 GotoNextPoint();
                 agent.speed = initSpeed;
@@ -85,7 +85,7 @@ public class EnemyManager_old : MonoBehaviour
             else if (enemy.name == "Enemy-Patrol")
             {
                 // Only the object named Enemy-Patrol re-asserts its current waypoint every frame.
-                agent.destination = points[destPoints].position;         
+                agent.destination = points[(destPoints + points.Length - 1) % points.Length].position;         
             }
         }
         else

@@ -254,16 +254,32 @@ namespace UnityEngine.AI
         public float speed = 3.5f;
         public bool autoBraking;
         Vector3? target;
+        // A new destination's path is worked out by the step of the frame after; till then the old path's
+        // distance stands.
+        int stepsToPath;
+        float left;
 
         // where it was sent, else where it stands
-        public Vector3 destination { get => target ?? transform.position; set => target = value; }
-        public float remainingDistance => (destination - transform.position).magnitude;
+        public Vector3 destination
+        {
+            get => target ?? transform.position;
+            set
+            {
+                if (!target.Equals(value))
+                    stepsToPath = 2;
+                target = value;
+            }
+        }
+        public bool pathPending => stepsToPath > 0;
+        public float remainingDistance => left;
 
         // The host's step each frame: straight toward the destination at its speed, with no mesh to go round.
         public void Walk()
         {
-            float left = remainingDistance, step = speed * Time.deltaTime;
-            transform.position = step >= left ? destination : transform.position + (destination - transform.position) * (step / left);
+            float distance = (destination - transform.position).magnitude, step = speed * Time.deltaTime;
+            transform.position = step >= distance ? destination : transform.position + (destination - transform.position) * (step / distance);
+            if (stepsToPath == 0 || --stepsToPath == 0)
+                left = (destination - transform.position).magnitude;
         }
     }
 }

@@ -97,6 +97,9 @@ public class JobTests
     {
         Host.Load(0);
         var agent = Get<NavMeshAgent>("Enemy-Patrol");
+        // no point is skipped while the path to the first is worked out
+        Frames("");
+        Assert.Equal(Position("Point1"), agent.destination);
         foreach (var point in new[] { "Point2", "Point3", "Point1" })
         {
             Frames("wait=3", "");
@@ -121,6 +124,7 @@ public class JobTests
         Assert.Equal(Position("Player_2D"), agent.destination);
         Frames("wait=4", "");
         Assert.Equal(post, agent.destination);
+        Assert.Equal(10f, agent.speed);
         AssertZones("Enemy-Listener");
     }
 
