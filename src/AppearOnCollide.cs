@@ -7,15 +7,13 @@ public class AppearOnCollide : MonoBehaviour {
 		if (other.layer == 12) {
 			// Layer 12 holds bushes; they stay invisible until a bark particle hits them and turns
 			// the renderer on.
-			BoxCollider hitTargetHidden = other.GetComponent<BoxCollider> ();
-			hitTargetHidden.GetComponent<MeshRenderer> ().enabled = true;
+			other.GetComponent<BoxCollider> ().GetComponent<MeshRenderer> ().enabled = true;
 		}
 		// light
 		if (other.layer == 11) {
 			// Layer 11 holds lights that a particle hit switches on; nothing here switches them
 			// off again.
-			Light hitTarget = other.GetComponent<Light> ();
-			hitTarget.enabled = true;
+			other.GetComponent<Light> ().enabled = true;
 		}
 	}
 }

@@ -49,10 +49,8 @@ public class EnemyManager_old : MonoBehaviour
 
     void LookAround()
     {
-        Vector3 temp = transform.TransformDirection(Vector3.forward);
-
         // The ray starts at the enemy object but uses this object's forward direction.
-        if (Physics.Raycast(enemy.transform.position, temp, 10))
+        if (Physics.Raycast(enemy.transform.position, transform.TransformDirection(Vector3.forward), 10))
         {
 
         }
