@@ -62,10 +62,9 @@ public class EnemyManager_old : MonoBehaviour
     }
 
 
-    void ChasePlayer()
+    void EndChase()
     {
-        // Despite the name, this ends the chase; it is called once the alert timer goes past the
-        // delay.
+        // Called once the alert timer goes past the delay.
         alert = false;
         timer = 0;
     }
@@ -91,7 +90,7 @@ public class EnemyManager_old : MonoBehaviour
             timer += Time.deltaTime;
             if (timer > delay)
             {
-                ChasePlayer();
+                EndChase();
             }
         }
 
