@@ -11,7 +11,7 @@ public class EnemPatrol : MonoBehaviour {
     public GameObject player;
     public Transform[] points;
     public GameObject enemy;
-    private int destPoints;
+    private int destPoint;
     public float initSpeed = 15.0f;
     private NavMeshAgent agent;
 
@@ -31,10 +31,10 @@ public class EnemPatrol : MonoBehaviour {
         }
 
         // Set the agent to go to the currently selected destination.
-        agent.destination = points[destPoints].position;
+        agent.destination = points[destPoint].position;
 
         // Choose the next point in the array as the destination, cycling to the start if necessary.
-        destPoints = (destPoints + 1) % points.Length;
+        destPoint = (destPoint + 1) % points.Length;
     }
 
     void Update()

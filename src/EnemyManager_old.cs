@@ -14,7 +14,7 @@ public class EnemyManager_old : MonoBehaviour
     public Transform start;
 
     private AudioSource footsteps;
-    private int destPoints;
+    private int destPoint;
     private float timer;
     private NavMeshAgent agent;
     public float initSpeed = 15.0f;
@@ -39,10 +39,10 @@ public class EnemyManager_old : MonoBehaviour
         }
 
         // Set the agent to go to the currently selected destination.
-        agent.destination = points[destPoints].position;
+        agent.destination = points[destPoint].position;
 
         // Choose the next point in the array as the destination, cycling to the start if necessary.
-        destPoints = (destPoints + 1) % points.Length;
+        destPoint = (destPoint + 1) % points.Length;
     }
 
 
@@ -82,7 +82,7 @@ public class EnemyManager_old : MonoBehaviour
             else if (enemy.name == "Enemy-Patrol")
             {
                 // Only the object named Enemy-Patrol re-asserts its current waypoint every frame.
-                agent.destination = points[(destPoints + points.Length - 1) % points.Length].position;         
+                agent.destination = points[(destPoint + points.Length - 1) % points.Length].position;         
             }
         }
         else
